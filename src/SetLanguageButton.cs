@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows one sprite when the current language equals activateOnLanguage and another for any other
+/// language.
+/// </summary>
+public class SetLanguageButton : MonoBehaviour {
+	
+	public string activateOnLanguage;
+	public string activatedSpriteName;
+	public string deActivatedSpriteName;
+
+	private tk2dSprite spriteReference;
+	// Use this for initialization
+	private void Start () {
+		// Subscribing and then applying the current language makes the button right both at start
+		// and after later changes.
+		TranslateConfig.OnChange += HandleTranslateConfigOnChange;
+		spriteReference = gameObject.GetComponent<tk2dSprite>();
+		HandleTranslateConfigOnChange(TranslateConfig.currentLanguage);
+	}
+	
+
+	
+	private void HandleTranslateConfigOnChange (string language) {
+		if(language == activateOnLanguage) {
+			Debug.Log("activated: " + activatedSpriteName + "_" + ResolutionHelper.currentPostfix);
+			spriteReference.spriteId = spriteReference.GetSpriteIdByName(activatedSpriteName + "_" + ResolutionHelper.currentPostfix);
+		}else{
+			Debug.Log("deactivated: " + deActivatedSpriteName + "_" + ResolutionHelper.currentPostfix);
+			spriteReference.spriteId = spriteReference.GetSpriteIdByName(deActivatedSpriteName + "_" + ResolutionHelper.currentPostfix);
+		}
+	}
+	
+	/// <summary>
+	/// Unity does not call a method named Destroy by itself, so this runs only if something calls
+	/// it.
+	/// </summary>
+	void Destroy() {
+		TranslateConfig.OnChange -= HandleTranslateConfigOnChange;
+	}
+}

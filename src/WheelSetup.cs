@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// This class has no members, so attaching it changes no behaviour.
+/// </summary>
+public class WheelSetup : MonoBehaviour {
+}
