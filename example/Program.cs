@@ -30,7 +30,7 @@ static class Program {
 						o.GetComponent<TrackableBehaviour>().OnTrackerUpdate(words[1] == "found" ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NOT_FOUND);
 					break;
 				case "frames": frames = int.Parse(words[1]); break;
-				case "show": Show(words[1]); break;
+				case "show": Show(words[1]); frames = 0; break;
 				default: Console.WriteLine("commands: touch X Y [FINGER], lift [FINGER], key AXIS VALUE, physics RPM SPEED, marker found|lost, frames N, show NAME"); break;
 			}
 			for(int i = 0; i < frames; i++) Engine.RunFrame();

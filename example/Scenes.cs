@@ -1,5 +1,7 @@
 // The engine's part: builds each scene of the game by the name that Application.LoadLevel gives,
 // placing the scripts of src/ on named objects with their fields set, as the saved scenes do.
+using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -13,26 +15,27 @@ public static class Scenes {
 	public static void Start(string firstScene, int width, int height) {
 		Screen.width = width;
 		Screen.height = height;
-		Engine.SceneLoader = Build;
-		if(!Build(firstScene)) Debug.LogError("No scene named " + firstScene);
+		foreach(string name in builders.Keys) {
+			string level = name;
+			Engine.Levels[level] = () => {
+				Debug.Log("[scene " + level + "]");
+				builders[level]();
+			};
+		}
+		if(Engine.Levels.ContainsKey(firstScene)) Engine.Levels[firstScene](); else Debug.LogError("No scene named " + firstScene);
 		Engine.RunFrame();
 	}
 
-	public static bool Build(string name) {
-		Debug.Log("[scene " + name + "]");
-		switch(name) {
-			case "Init": Obj("Init").AddComponent<Init>(); break;
-			case "Welcome": Obj("TouchToCont").AddComponent<TouchToCont>(); break;
-			case "EmptyLoadWelcome": Obj("EmptyLoadWelcome").AddComponent<EmptyLoadWelcome>(); break;
-			case "EmptyLoadAR": Obj("EmptyLoadAR").AddComponent<EmptyLoadAR>(); break;
-			case "EmptyLoadVideo": Obj("EmptyLoadVideo").AddComponent<EmptyLoadVideo>(); break;
-			case "video": Obj("VideoControll").AddComponent<VideoControll>(); break;
-			case "base_gui_setup": Menu(); break;
-			case "AR": AR(); break;
-			default: return false;
-		}
-		return true;
-	}
+	static Dictionary<string, Action> builders = new Dictionary<string, Action> {
+		{ "Init", () => Obj("Init").AddComponent<Init>() },
+		{ "Welcome", () => Obj("TouchToCont").AddComponent<TouchToCont>() },
+		{ "EmptyLoadWelcome", () => Obj("EmptyLoadWelcome").AddComponent<EmptyLoadWelcome>() },
+		{ "EmptyLoadAR", () => Obj("EmptyLoadAR").AddComponent<EmptyLoadAR>() },
+		{ "EmptyLoadVideo", () => Obj("EmptyLoadVideo").AddComponent<EmptyLoadVideo>() },
+		{ "video", () => Obj("VideoControll").AddComponent<VideoControll>() },
+		{ "base_gui_setup", Menu },
+		{ "AR", AR },
+	};
 
 	static void Menu() {
 		Begin();
@@ -98,10 +101,10 @@ public static class Scenes {
 		target.AddComponent<DefaultTrackableEventHandler>();
 		Obj("MarkerGuard", 512, 384, 10).AddComponent<MarkerGuard>();
 
-		MyJoystick sliderH = Pad<MyJoystick, tk2dSprite>("JoystickH", 150, 100, 229, 60);
-		MyJoystick sliderV = Pad<MyJoystick, tk2dSprite>("JoystickV", 900, 150, 60, 229);
+		MyJoystick sliderH = Pad<MyJoystick, tk2dSprite>("JoystickH", 160, 100, 300, 60);
+		MyJoystick sliderV = Pad<MyJoystick, tk2dSprite>("JoystickV", 900, 150, 60, 300);
 		sliderV.currentOrientation = MyJoystick.enOrientation.vertical;
-		Pad<MyJoystick1, tk2dAnimatedSprite>("Joystick", 380, 120, 160, 160);
+		Pad<MyJoystick1, tk2dAnimatedSprite>("Joystick", 400, 120, 160, 160);
 		Pad<MyJoystickBars, tk2dAnimatedSprite>("JoystickBars", 600, 120, 160, 160);
 		MyJoystickDoubleHandle pads = Obj("DoublePad").AddComponent<MyJoystickDoubleHandle>();
 		pads.RayCamera = camera;

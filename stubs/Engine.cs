@@ -14,9 +14,9 @@ namespace UnityEngine {
 		internal static string pendingLevel;
 
 		/// <summary>
-		/// Builds the scene of the given name and returns false when there is none.
+		/// The scenes of the build: each name with what builds its objects.
 		/// </summary>
-		public static Func<string, bool> SceneLoader;
+		public static Dictionary<string, Action> Levels = new Dictionary<string, Action>();
 
 		public static GameObject[] Objects { get { return objects.ToArray(); } }
 
@@ -90,9 +90,13 @@ namespace UnityEngine {
 			Input.EndFrame();
 			if(pendingLevel != null) {
 				string level = pendingLevel;
-				Clear();
-				if(SceneLoader == null || !SceneLoader(level))
+				pendingLevel = null;
+				if(Levels.ContainsKey(level)) {
+					Clear();
+					Levels[level]();
+				} else {
 					Debug.LogError("Level '" + level + "' couldn't be loaded because it has not been added to the build settings.");
+				}
 			}
 		}
 
@@ -117,6 +121,10 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
+		/// <summary>
+		/// The level loads at the end of the frame; the current one stays when there is none of
+		/// that name.
+		/// </summary>
 		public static void LoadLevel(string name) {
 			Engine.pendingLevel = name;
 		}
