@@ -37,4 +37,8 @@ public class MarkerGuard : MonoBehaviour {
 	void Destroy(){
 		DefaultTrackableEventHandler.OnTrackChange -= trackChange;
 	}
+	
+	void OnDestroy(){
+		Destroy();
+	}
 }

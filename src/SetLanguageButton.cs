@@ -33,10 +33,13 @@ public class SetLanguageButton : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Unity does not call a method named Destroy by itself, so this runs only if something calls
-	/// it.
+	/// Called from OnDestroy, so a destroyed button stops listening to the static event.
 	/// </summary>
 	void Destroy() {
 		TranslateConfig.OnChange -= HandleTranslateConfigOnChange;
+	}
+	
+	void OnDestroy() {
+		Destroy();
 	}
 }

@@ -67,11 +67,15 @@ public class TrackHandler : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Unity does not call this by itself, so the reset subscription stays unless something calls
-	/// it.
+	/// Called from OnDestroy, so a destroyed handler no longer answers resets.
 	/// </summary>
 	private void Destroy() 
 	{
 		CarControlRear.OnReset -= HandleCarControlOnReset;
+	}
+	
+	private void OnDestroy() 
+	{
+		Destroy();
 	}
 }

@@ -66,4 +66,8 @@ public class TranslateSprite : MonoBehaviour {
 		Debug.Log("Destoyed: " + gameObject);
 		RemoveEvent();
 	}
+	
+	void OnDestroy() {
+		Destroy();
+	}
 }
