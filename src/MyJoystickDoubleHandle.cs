@@ -95,7 +95,6 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 						areaAnimationV.Pause();
 
 					}else{
-						testing = false;
 						HandleV.localPosition  = new Vector3(0f, 0f, 0f); 				
 						localAxisV = new Vector2(0f, 0f);
 						
