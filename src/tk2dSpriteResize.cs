@@ -55,7 +55,7 @@ public class tk2dSpriteResize : MonoBehaviour {
 	private void SwapSprites () {
 		foreach(tk2dSprite label in controlledSprites) {
 				string spriteName 
-					= ParseSpriteName(label.GetCurrentSpriteDef().name);
+					= ResolutionHelper.ParseSpriteName(label.GetCurrentSpriteDef().name);
 				label.spriteId = label.GetSpriteIdByName(spriteName + "_" + currentPostfix);
 		}
 	}
