@@ -11,6 +11,12 @@ public class ARTests : Game {
 		Get<Rigidbody>(car).velocity = new Vector3(0, 0, speed);
 	}
 
+	// Both sliders pushed 100 pixels from their centre: H to the right, V up.
+	static void HoldSliders() {
+		Touch(260, 100);
+		Touch(900, 250, 1);
+	}
+
 	static WheelCollider Wheel(string name) {
 		return Get<WheelCollider>(name);
 	}
@@ -81,8 +87,7 @@ public class ARTests : Game {
 
 	[Fact]
 	public void FrontCarDrivesBySlidersAndShowsItsSpeed() {
-		Touch(260, 100);
-		Touch(900, 250, 1);
+		HoldSliders();
 		Physics("Car", 500, 30);
 		Frames();
 		float axis = 100 / 114.5f;
@@ -96,8 +101,7 @@ public class ARTests : Game {
 
 	[Fact]
 	public void RearCarDrivesBySlidersWithItsOwnNumbers() {
-		Touch(260, 100);
-		Touch(900, 250, 1);
+		HoldSliders();
 		Physics("CarRear", 500, 10);
 		Frames();
 		float axis = 100 / 114.5f;
