@@ -58,8 +58,8 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// One frame: Awake for new scripts, Start before their first Update, the bodies' motion, Update, coroutines,
-		/// OnGUI, then the level that Application.LoadLevel asked for.
+		/// One frame: Awake for new scripts, Start before their first Update, the bodies' motion,
+		/// Update, coroutines, OnGUI, then the level that Application.LoadLevel asked for.
 		/// </summary>
 		public static void RunFrame() {
 			foreach(MonoBehaviour script in Live())
