@@ -107,8 +107,8 @@ public class CarControl : MonoBehaviour {
 			FrontLeftWheel.motorTorque  = ( (EngineTorque / GearRatio[CurrentGear]) * joystickControlV.axis ) * multiplier;
 			FrontRightWheel.motorTorque = ( (EngineTorque / GearRatio[CurrentGear]) * joystickControlV.axis ) * multiplier;
 			
-	        FrontLeftWheel.steerAngle  = 40 * joystickControlH.axis;
-			FrontRightWheel.steerAngle = 40 * joystickControlH.axis;
+	        FrontLeftWheel.steerAngle  = steerMultiplier * joystickControlH.axis;
+			FrontRightWheel.steerAngle = steerMultiplier * joystickControlH.axis;
 			
 			lastJoystickYAx = joystickControlV.axis;
 		}else{
@@ -116,8 +116,8 @@ public class CarControl : MonoBehaviour {
 				rigidbody.drag = 1;
 			}
 			
-			FrontLeftWheel.motorTorque  = ( (EngineTorque / GearRatio[CurrentGear]) * Input.GetAxis("Vertical") );
-			FrontRightWheel.motorTorque = ( (EngineTorque / GearRatio[CurrentGear]) * Input.GetAxis("Vertical") );
+			FrontLeftWheel.motorTorque  = ( (EngineTorque / GearRatio[CurrentGear]) * Input.GetAxis("Vertical") ) * multiplier;
+			FrontRightWheel.motorTorque = ( (EngineTorque / GearRatio[CurrentGear]) * Input.GetAxis("Vertical") ) * multiplier;
 			
 	        FrontLeftWheel.steerAngle  = steerMultiplier * Input.GetAxis("Horizontal");
 			FrontRightWheel.steerAngle = steerMultiplier * Input.GetAxis("Horizontal");

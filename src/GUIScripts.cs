@@ -225,13 +225,12 @@ public class GUIScripts : MonoBehaviour {
 			GUI.skin.scrollView = style;
 			GUI.BeginGroup(new Rect(scrollboxPosition.x, scrollboxPosition.y, 
 				scrollboxSize.x, scrollboxSize.y));
-			GUILayout.BeginArea(new Rect(scrollboxPosition.x, scrollboxPosition.y, 
-				scrollboxSize.x, scrollboxSize.y));
+			GUILayout.BeginArea(new Rect(0, 0, scrollboxSize.x, scrollboxSize.y));
 			// The position is stored in a field, so scrolling persists between frames.
 			scrollPosition = GUILayout.BeginScrollView(scrollPosition, 
 				GUILayout.MaxHeight(scrollboxSize.y), GUILayout.ExpandHeight(false));		
 			GUILayout.Label(getCustomText(), style, GUILayout.ExpandHeight(true));
-			GUI.EndScrollView();
+			GUILayout.EndScrollView();
 			GUILayout.EndArea();
 			GUI.EndGroup();
 		}

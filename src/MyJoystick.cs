@@ -119,7 +119,7 @@ public class MyJoystick : MonoBehaviour {
 			}
 			
 			//if down handlle the problem
-			if((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)){
+			if(((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)) && touch.fingerId == registeredFinger){
 				areaSprite.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 				SwapSprite(spriteID_OFF);
 				testing = false;

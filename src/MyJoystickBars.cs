@@ -65,7 +65,7 @@ public class MyJoystickBars : MonoBehaviour {
 			}
 			
 			//if down handlle the problem
-			if((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)){
+			if(((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)) && touch.fingerId == registeredFinger){
 				testing = false;
 				localAxis = new Vector2(0f, 0f);
 				

@@ -34,6 +34,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		int activetouch = 0;
+		bool heldH = false, heldV = false;
 		foreach(Touch touch in Input.touches){
 			if((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)){
 				
@@ -45,6 +46,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 				if (Physics.Raycast(ray, out hit, 1000)){
 					if (hit.collider.gameObject.name == JoystickH.gameObject.name) {
 						testing = true;
+						heldH = true;
 						registeredFinger = touch.fingerId;
 
 						Vector3 point = new Vector3(hit.point.x, hit.point.y, 0);
@@ -64,10 +66,9 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 						areaAnimationH.SetFrame(frameNumber);
 						areaAnimationH.Pause();
 						
-					}else{
-						// With two fingers, whichever touch comes later in the list resets a pad
-						// the earlier touch was holding.
-						testing = false;
+					}else if(!heldH){
+						// A pad that an earlier touch holds this frame is kept.
+						testing = heldV;
 						HandleH.localPosition  = new Vector3(0f, 0f, 0f); 				
 						localAxisH = new Vector2(0f, 0f);
 
@@ -76,6 +77,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 				//resolve vertical dpad
 					if (hit.collider.gameObject.name == JoystickV.gameObject.name) {
 						testing = true;
+						heldV = true;
 						registeredFinger = touch.fingerId;
 
 						Vector3 point = new Vector3(hit.point.x, hit.point.y, 0);
@@ -94,7 +96,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 						areaAnimationV.SetFrame(frameNumber);
 						areaAnimationV.Pause();
 
-					}else{
+					}else if(!heldV){
 						HandleV.localPosition  = new Vector3(0f, 0f, 0f); 				
 						localAxisV = new Vector2(0f, 0f);
 						

@@ -86,7 +86,7 @@ namespace UnityEngine {
 			}
 			GUI.drawn.Clear();
 			foreach(MonoBehaviour script in Live())
-				if(script.started && script) Call(script, "OnGUI");
+				if(script.started && script && Call(script, "OnGUI")) GUI.EndView(script);
 			Input.EndFrame();
 			if(pendingLevel != null) {
 				string level = pendingLevel;

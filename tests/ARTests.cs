@@ -76,10 +76,17 @@ public class ARTests : Game {
 		Assert.Equal(0, areaH.clipId);
 		Assert.Equal(2, areaH.currentFrame);
 		Assert.Equal(new Vector3(50, 50, 0), At("HandleH"));
-		Touch(830, 450);
+		Touch(830, 450, 1);
 		Assert.Equal(0, Get<tk2dAnimatedSprite>("AreaClipV").clipId);
 		Assert.Equal(8, Get<tk2dAnimatedSprite>("AreaClipV").currentFrame);
+		Assert.Equal(new Vector3(50, 50, 0), At("HandleH"));
+		Touch(830, 450);
+		Touch(200, 450, 1);
+		Assert.Equal(new Vector3(-50, 0, 0), At("HandleV"));
+		Touch(160, 100, 1);
+		Assert.Equal(0, Get<tk2dAnimatedSprite>("AreaClipV").clipId);
 		Lift();
+		Lift(1);
 		Frames();
 		Assert.Equal(1, areaH.clipId);
 		Assert.Equal(1, Get<tk2dAnimatedSprite>("AreaClipV").clipId);

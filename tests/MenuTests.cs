@@ -23,7 +23,7 @@ public class MenuTests : Game {
 
 	[Fact]
 	public void AboutDrawsItsTextInTheScrollBoxWhileOpen() {
-		Tap(512, 200);
+		Assert.DoesNotContain("Error", Logged(() => Tap(512, 200)));
 		Assert.Equal(5, At("AboutAnchor").z);
 		Assert.Equal("(x:154, y:77, width:716, height:614) " + Get<GUIScripts>("GUI").asset.text, Assert.Single(GUI.drawn));
 		Tap(960, 600);
