@@ -23,7 +23,7 @@ public class MyJoystick : MonoBehaviour {
 	private float axisMaximum = 0.3f;
 	
 	public int registeredFinger = -1;
-	private bool testing;
+	private bool held;
 	public float maxAxisReach = 128f;
 	
 	public int spriteID_ON;
@@ -67,7 +67,7 @@ public class MyJoystick : MonoBehaviour {
 					// Matching is by object name, so two joysticks sharing a name would both react
 					// to the same touch.
 					if (hit.collider.gameObject.name == this.gameObject.name) {
-						testing = true;
+						held = true;
 						registeredFinger = touch.fingerId;
 						
 						//apply limitations on handle
@@ -122,7 +122,7 @@ public class MyJoystick : MonoBehaviour {
 			if(((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)) && touch.fingerId == registeredFinger){
 				areaSprite.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 				SwapSprite(spriteID_OFF);
-				testing = false;
+				held = false;
 				localAxis = new Vector2(0f, 0f);
 				axis = 0f;
 				Handle.localPosition = new Vector3(0f, 0f, 0f); 				
@@ -130,7 +130,7 @@ public class MyJoystick : MonoBehaviour {
 		}
 		// With no finger on the joystick this frame, force the "off" artwork straight onto the
 		// sprite, which leaves oldSpriteID behind.
-		if(!testing) areaSprite.spriteId = spriteID_OFF;
+		if(!held) areaSprite.spriteId = spriteID_OFF;
 	}
 	
 	/// <summary>

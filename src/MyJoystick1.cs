@@ -15,7 +15,7 @@ public class MyJoystick1 : MonoBehaviour {
 	private float axisMaximum = 0.3f;
 	public float maxAxisReach = 128f;
 	
-	private bool testing;
+	private bool held;
 
 	// Use this for initialization
 	void Awake () {
@@ -31,7 +31,7 @@ public class MyJoystick1 : MonoBehaviour {
                 OnDown();
 			}
 			if(Input.GetMouseButtonUp(0)) {
-				testing = false;
+				held = false;
 				areaAnimation.clipId = 1;
 				areaAnimation.Play();
 				localAxis = new Vector2(0f, 0f);
@@ -39,7 +39,7 @@ public class MyJoystick1 : MonoBehaviour {
 				Handle.localPosition  = new Vector3(0f, 0f); 				
 			}
 		
-		if(testing) {
+		if(held) {
 			OnDrag();
 		}
 		
@@ -57,7 +57,7 @@ public class MyJoystick1 : MonoBehaviour {
                 Vector3 point = new Vector3(hit.point.x, hit.point.y, 0);
                 Handle.position = point;
 				
-				testing = true;
+				held = true;
 				
 				localAxis = new Vector2(normalizeAxis(Handle.localPosition.x), normalizeAxis(Handle.localPosition.y));
 				
@@ -66,7 +66,7 @@ public class MyJoystick1 : MonoBehaviour {
 				areaAnimation.Pause();
 				areaAnimation.SetFrame(frameNumber);
 			}else{
-				testing = false;
+				held = false;
 				Handle.localPosition  = new Vector3(0f, 0f, 0f);
 				localAxis = new Vector2(0f, 0f);
 			}
@@ -143,7 +143,7 @@ public class MyJoystick1 : MonoBehaviour {
             Debug.Log("xxx>" + hit.collider.gameObject.name);
 
             if (hit.collider.gameObject.name == "Joystick") {
-				testing = true;
+				held = true;
 				
 				areaAnimation.clipId = 0;
 				areaAnimation.Play();				

@@ -16,7 +16,7 @@ public class MyJoystickBars : MonoBehaviour {
 	private float axisMaximum = 0.3f;
 	
 	public int registeredFinger = -1;
-	private bool testing;
+	private bool held;
 	public float maxAxisReach = 128f;
 
 	// Use this for initialization
@@ -38,7 +38,7 @@ public class MyJoystickBars : MonoBehaviour {
 				if (Physics.Raycast(ray, out hit, 1000)){
 					if (hit.collider.gameObject.name == this.gameObject.name) {
 
-						testing = true;
+						held = true;
 						registeredFinger = touch.fingerId;
 						
 						Vector3 point = new Vector3(hit.point.x, hit.point.y, 0);
@@ -66,14 +66,14 @@ public class MyJoystickBars : MonoBehaviour {
 			
 			//if down handlle the problem
 			if(((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)) && touch.fingerId == registeredFinger){
-				testing = false;
+				held = false;
 				localAxis = new Vector2(0f, 0f);
 				
 				Handle.localPosition  = new Vector3(0f, 0f); 				
 			}
 		}
 		// Switching to clip 1 only once keeps the idle animation from restarting every frame.
-		if(!testing && areaAnimation.clipId != 1) {
+		if(!held && areaAnimation.clipId != 1) {
 			areaAnimation.clipId = 1;
 			areaAnimation.Play();
 		}

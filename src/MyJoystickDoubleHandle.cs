@@ -20,7 +20,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 	private float axisMaximum = 0.3f;
 	
 	public int registeredFinger = -1;
-	private bool testing;
+	private bool held;
 	public float maxAxisReach = 128f;
 
 	// Use this for initialization
@@ -45,7 +45,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
                 //resolve horizontal dpad
 				if (Physics.Raycast(ray, out hit, 1000)){
 					if (hit.collider.gameObject.name == JoystickH.gameObject.name) {
-						testing = true;
+						held = true;
 						heldH = true;
 						registeredFinger = touch.fingerId;
 
@@ -68,7 +68,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 						
 					}else if(!heldH){
 						// A pad that an earlier touch holds this frame is kept.
-						testing = heldV;
+						held = heldV;
 						HandleH.localPosition  = new Vector3(0f, 0f, 0f); 				
 						localAxisH = new Vector2(0f, 0f);
 
@@ -76,7 +76,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 				
 				//resolve vertical dpad
 					if (hit.collider.gameObject.name == JoystickV.gameObject.name) {
-						testing = true;
+						held = true;
 						heldV = true;
 						registeredFinger = touch.fingerId;
 
@@ -108,7 +108,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 			//if down handlle the problem
 			if((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)){
 
-				testing = false;
+				held = false;
 				localAxisH = new Vector2(0f, 0f);
 				HandleH.localPosition  = new Vector3(0f, 0f, 0f);
 				localAxisV = new Vector2(0f, 0f);
@@ -116,7 +116,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 			}
 		}
 		// The idle clip 1 plays on both pads once no touch held a pad this frame.
-		if(!testing){
+		if(!held){
 			if(areaAnimationH.clipId != 1) {
 				areaAnimationH.clipId = 1;
 				areaAnimationH.Play();

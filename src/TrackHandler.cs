@@ -20,9 +20,9 @@ public class TrackHandler : MonoBehaviour {
 	private GameObject currentTrack;
 
 	/// <summary>
-	/// The enabled.
+	/// Whether the current track exists.
 	/// </summary>
-	private bool enabled = false;
+	private bool trackCreated = false;
 	
 	public bool createOnStart  = true;
 	
@@ -34,7 +34,7 @@ public class TrackHandler : MonoBehaviour {
 	{
 		// Rebuilds only while a track exists, so a reset before creation or after removal does
 		// nothing.
-		if(enabled) {
+		if(trackCreated) {
 			HandleTrack(false);
 			HandleTrack(true);
 		}
@@ -55,13 +55,13 @@ public class TrackHandler : MonoBehaviour {
 	private void HandleTrack (bool enable)  
 	{
 		if(enable) {
-			enabled = enable;
+			trackCreated = enable;
 			// Placed at the world origin before parenting, so its final place depends on the
 			// parent's transform.
 			currentTrack = Instantiate(trackPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 			currentTrack.transform.parent = parentObject.transform; //set the holder
 		}else{
-			enabled = false;
+			trackCreated = false;
 			//get rid of itt
 			if(currentTrack) Destroy(currentTrack);
 		}

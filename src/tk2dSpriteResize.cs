@@ -53,10 +53,10 @@ public class tk2dSpriteResize : MonoBehaviour {
 	}
 	
 	private void SwapSprites () {
-		foreach(tk2dSprite label in controlledSprites) {
+		foreach(tk2dSprite sprite in controlledSprites) {
 				string spriteName 
-					= ResolutionHelper.ParseSpriteName(label.GetCurrentSpriteDef().name);
-				label.spriteId = label.GetSpriteIdByName(spriteName + "_" + currentPostfix);
+					= ResolutionHelper.ParseSpriteName(sprite.GetCurrentSpriteDef().name);
+				sprite.spriteId = sprite.GetSpriteIdByName(spriteName + "_" + currentPostfix);
 		}
 	}
 	
