@@ -183,7 +183,6 @@ public class GUIScripts : MonoBehaviour {
 		
 		int y = 0;
 		int openY = -64;
-		int closeY = -128;
 		
 		// Toggles the offset y between 0 and -64.
 		if(langMenuOpened){
@@ -240,7 +239,6 @@ public class GUIScripts : MonoBehaviour {
 	/// The asset must be assigned; a null asset throws when the about panel draws.
 	/// </summary>
 	private string getCustomText(){
-		string text = asset.text;
-		return text;
+		return asset.text;
 	}
 }

@@ -52,14 +52,12 @@ public class MyJoystick : MonoBehaviour {
 	// Update is called once per frame
 	
 	void Update () {
-		int activetouch = 0;
 		foreach(Touch touch in Input.touches){
 			// Ended or canceled touches are skipped here and handled after this branch, so a
 			// lifted finger never moves the handle.
 			if((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)){
 				
 			}else{
-				activetouch++;
 				Ray ray = RayCamera.ScreenPointToRay(touch.position);
 				RaycastHit hit = new RaycastHit();
 				
@@ -144,9 +142,7 @@ public class MyJoystick : MonoBehaviour {
 		if(axpos > maxReach) axpos = maxReach;
 		if(axpos < -maxReach) axpos = -maxReach;
 		
-		float normalized = axpos/maxReach;
-		
-		return normalized;
+		return axpos/maxReach;
 	}
 	
 	/// <summary>

@@ -82,8 +82,7 @@ public class MyJoystick1 : MonoBehaviour {
 		//limitate axis to its maximum
 		if(axpos > maxAxisReach) axpos = maxAxisReach;
 		
-		float normalized = axpos/maxAxisReach;
-		return normalized;
+		return axpos/maxAxisReach;
 	}
 	
 	/// <summary>

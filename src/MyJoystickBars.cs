@@ -27,12 +27,10 @@ public class MyJoystickBars : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		int activetouch = 0;
 		foreach(Touch touch in Input.touches){
 			if((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)){
 				
 			}else{
-				activetouch++;
 				Ray ray = RayCamera.ScreenPointToRay(touch.position);
 				RaycastHit hit = new RaycastHit();
 				if (Physics.Raycast(ray, out hit, 1000)){
@@ -87,9 +85,7 @@ public class MyJoystickBars : MonoBehaviour {
 		//limitate axis to its maximum
 		if(axpos > maxAxisReach) axpos = maxAxisReach;
 		
-		float normalized = axpos/maxAxisReach;
-		
-		return normalized;
+		return axpos/maxAxisReach;
 	}
 	
 	/// <summary>

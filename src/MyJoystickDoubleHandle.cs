@@ -33,13 +33,11 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		int activetouch = 0;
 		bool heldH = false, heldV = false;
 		foreach(Touch touch in Input.touches){
 			if((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)){
 				
 			}else{
-				activetouch++;
 				Ray ray = RayCamera.ScreenPointToRay(touch.position);
 				RaycastHit hit = new RaycastHit();
                 //resolve horizontal dpad
@@ -54,7 +52,6 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 						localAxisH = new Vector2(normalizeAxis(HandleH.localPosition.x), normalizeAxis(HandleH.localPosition.y));
 						
 						float angle = Mathf.Atan2(localAxisH.y, localAxisH.x) * Mathf.Rad2Deg; // returns -180 to 180
-						float magnitude = localAxisH.magnitude;
 						
 						int frameNumber = GetFrameBasedOnAngle(angle);
 						Debug.Log("frm: " + frameNumber + " > " + areaAnimationH.isPlaying());
@@ -85,7 +82,6 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 						localAxisV = new Vector2(normalizeAxis(HandleV.localPosition.x), normalizeAxis(HandleV.localPosition.y));
 						
 						float angle = Mathf.Atan2(localAxisV.y, localAxisV.x) * Mathf.Rad2Deg; // returns -180 to 180
-						float magnitude = localAxisV.magnitude;
 						int frameNumber = GetFrameBasedOnAngle(angle);
 						Debug.Log("frm: " + frameNumber + " > " + areaAnimationV.isPlaying());
 						if(areaAnimationV.clipId != 0) {
@@ -136,9 +132,7 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 		//limitate axis to its maximum
 		if(axpos > maxAxisReach) axpos = maxAxisReach;
 		
-		float normalized = axpos/maxAxisReach;
-		
-		return normalized;
+		return axpos/maxAxisReach;
 	}
 	
 	/// <summary>
