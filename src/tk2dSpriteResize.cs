@@ -60,17 +60,6 @@ public class tk2dSpriteResize : MonoBehaviour {
 		}
 	}
 	
-	private string ParseSpriteName(string spriteName) {
-		int lastIndex = spriteName.LastIndexOf("_");
-		if(lastIndex != -1){
-			return spriteName.Substring(0, lastIndex);
-		}else{
-			Debug.LogError("missing spritename postfix at: [" + spriteName + "]");
-			return null;
-		}
-		
-	}
-	
 	// Update is called once per frame
 	void Update () {
 	
