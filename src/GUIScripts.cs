@@ -15,7 +15,7 @@ public class GUIScripts : MonoBehaviour {
 	
 	public Vector2 scrollPosition = Vector2.zero;
 	public Vector2 scrollboxSize = new Vector2(300, 300);
-	public Vector2 scrollboxPosition = new Vector2(0, 0);
+	public Vector2 scrollboxPosition = Vector2.zero;
 	
 	void Awake () {
 		// Without a helper object, the language switchers only toggle the menu.
@@ -153,7 +153,7 @@ public class GUIScripts : MonoBehaviour {
 				// Dims the background to 10% grey while an overlay is open.
 				sprite.color = new Color(0.1f, 0.1f, 0.1f, 1);
 			} else {
-				sprite.color = new Color(1, 1, 1, 1);
+				sprite.color = Color.white;
 			}
 		}
 	}

@@ -34,7 +34,7 @@ public class MyJoystick : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		localAxis = new Vector2(0f, 0f);
+		localAxis = Vector2.zero;
 
 		// Reach depends on the postfix ResolutionHelper picked in its Awake, so that must run
 		// before this Start; any other postfix keeps the inspector value.
@@ -94,7 +94,7 @@ public class MyJoystick : MonoBehaviour {
 								SwapSprite(spriteID_ON);
 							}
 							if (localAxis.x < 0f) {
-								areaSprite.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+								areaSprite.gameObject.transform.localScale = Vector3.one;
 								SwapSprite(spriteID_ON);
 							}
 						}
@@ -102,7 +102,7 @@ public class MyJoystick : MonoBehaviour {
 						if (currentOrientation == enOrientation.vertical) {
 							axis = localAxis.y;
 							if (localAxis.y > 0f) {
-								areaSprite.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+								areaSprite.gameObject.transform.localScale = Vector3.one;
 								SwapSprite(spriteID_ON);
 							}
 							if (localAxis.y < 0f) {
@@ -118,12 +118,12 @@ public class MyJoystick : MonoBehaviour {
 			
 			//if down handlle the problem
 			if(((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)) && touch.fingerId == registeredFinger){
-				areaSprite.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				areaSprite.gameObject.transform.localScale = Vector3.one;
 				SwapSprite(spriteID_OFF);
 				held = false;
-				localAxis = new Vector2(0f, 0f);
+				localAxis = Vector2.zero;
 				axis = 0f;
-				Handle.localPosition = new Vector3(0f, 0f, 0f); 				
+				Handle.localPosition = Vector3.zero; 				
 			}
 		}
 		// With no finger on the joystick this frame, force the "off" artwork straight onto the

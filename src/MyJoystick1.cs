@@ -19,7 +19,7 @@ public class MyJoystick1 : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		localAxis = new Vector2(0f, 0f);
+		localAxis = Vector2.zero;
 		areaAnimation = AreaClip.GetComponent<tk2dAnimatedSprite>();
 	}
 	
@@ -34,9 +34,9 @@ public class MyJoystick1 : MonoBehaviour {
 				held = false;
 				areaAnimation.clipId = 1;
 				areaAnimation.Play();
-				localAxis = new Vector2(0f, 0f);
+				localAxis = Vector2.zero;
 				
-				Handle.localPosition  = new Vector3(0f, 0f); 				
+				Handle.localPosition  = Vector3.zero; 				
 			}
 		
 		if(held) {
@@ -67,8 +67,8 @@ public class MyJoystick1 : MonoBehaviour {
 				areaAnimation.SetFrame(frameNumber);
 			}else{
 				held = false;
-				Handle.localPosition  = new Vector3(0f, 0f, 0f);
-				localAxis = new Vector2(0f, 0f);
+				Handle.localPosition  = Vector3.zero;
+				localAxis = Vector2.zero;
 			}
 		}		
 	}

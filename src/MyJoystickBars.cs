@@ -21,7 +21,7 @@ public class MyJoystickBars : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		localAxis = new Vector2(0f, 0f);
+		localAxis = Vector2.zero;
 		areaAnimation = AreaClip.GetComponent<tk2dAnimatedSprite>();
 	}
 	
@@ -65,9 +65,9 @@ public class MyJoystickBars : MonoBehaviour {
 			//if down handlle the problem
 			if(((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)) && touch.fingerId == registeredFinger){
 				held = false;
-				localAxis = new Vector2(0f, 0f);
+				localAxis = Vector2.zero;
 				
-				Handle.localPosition  = new Vector3(0f, 0f); 				
+				Handle.localPosition  = Vector3.zero; 				
 			}
 		}
 		// Switching to clip 1 only once keeps the idle animation from restarting every frame.

@@ -25,8 +25,8 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		localAxisH = new Vector2(0f, 0f);
-		localAxisV = new Vector2(0f, 0f);
+		localAxisH = Vector2.zero;
+		localAxisV = Vector2.zero;
 		areaAnimationH = AreaClipH.GetComponent<tk2dAnimatedSprite>();
 		areaAnimationV = AreaClipV.GetComponent<tk2dAnimatedSprite>();
 	}
@@ -66,8 +66,8 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 					}else if(!heldH){
 						// A pad that an earlier touch holds this frame is kept.
 						held = heldV;
-						HandleH.localPosition  = new Vector3(0f, 0f, 0f); 				
-						localAxisH = new Vector2(0f, 0f);
+						HandleH.localPosition  = Vector3.zero; 				
+						localAxisH = Vector2.zero;
 
 					}
 				
@@ -93,8 +93,8 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 						areaAnimationV.Pause();
 
 					}else if(!heldV){
-						HandleV.localPosition  = new Vector3(0f, 0f, 0f); 				
-						localAxisV = new Vector2(0f, 0f);
+						HandleV.localPosition  = Vector3.zero; 				
+						localAxisV = Vector2.zero;
 						
 					}
 
@@ -105,10 +105,10 @@ public class MyJoystickDoubleHandle : MonoBehaviour {
 			if((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)){
 
 				held = false;
-				localAxisH = new Vector2(0f, 0f);
-				HandleH.localPosition  = new Vector3(0f, 0f, 0f);
-				localAxisV = new Vector2(0f, 0f);
-				HandleV.localPosition  = new Vector3(0f, 0f, 0f); 				
+				localAxisH = Vector2.zero;
+				HandleH.localPosition  = Vector3.zero;
+				localAxisV = Vector2.zero;
+				HandleV.localPosition  = Vector3.zero; 				
 			}
 		}
 		// The idle clip 1 plays on both pads once no touch held a pad this frame.

@@ -152,7 +152,7 @@ namespace UnityEngine {
 		Transform parentTransform;
 
 		public Vector3 localPosition;
-		public Vector3 localScale = new Vector3(1, 1, 1);
+		public Vector3 localScale = Vector3.one;
 		public Quaternion rotation = Quaternion.identity;
 
 		public Vector3 position {

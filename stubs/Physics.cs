@@ -17,7 +17,7 @@ namespace UnityEngine {
 
 	public class BoxCollider : Collider {
 		public Vector3 center;
-		public Vector3 size = new Vector3(1, 1, 1);
+		public Vector3 size = Vector3.one;
 	}
 
 	public struct RaycastHit {

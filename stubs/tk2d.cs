@@ -16,7 +16,7 @@ public class tk2dSpriteCollectionData : UnityEngine.Object {
 public class tk2dSprite : MonoBehaviour {
 	public tk2dSpriteCollectionData collection;
 	public int spriteId;
-	public Color color = new Color(1, 1, 1, 1);
+	public Color color = Color.white;
 
 	/// <summary>
 	/// The id of the sprite of that name in this sprite's collection, -1 when it has none.
